@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class SelectorDetection : MonoBehaviour
+{
+    public GameObject selectedGameObject;
+
+    /// <summary>
+    /// Records the building under the selector, or clears it for anything else.
+    /// </summary>
+    void OnTriggerEnter(Collider collision)
+    {
+        try
+        {
+            if(collision.tag == "Buildings" || collision.tag == "OperatesAsBelt")
+                selectedGameObject = collision.transform.parent.gameObject;
+            else
+                selectedGameObject = null;
+        }
+        catch
+        {
+            Debug.Log("FAILED");
+        }
+    }
+}
