@@ -24,7 +24,9 @@ public class HologramDetection : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        // Any exit re-enables building, even while the hologram still touches another building.
-        BuildBreak.canBuild = true;
+        if(other.gameObject.tag == "Buildings" || other.gameObject.tag == "OperatesAsBelt")
+        {
+            BuildBreak.canBuild = true;
+        }
     }
 }

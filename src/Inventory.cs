@@ -48,10 +48,9 @@ public class Inventory : MonoBehaviour
         
             if(Input.GetKeyDown(KeyCode.E))
             {
+                hitObject = null;
                 try
                 {
-                    // If the hit has no ResourceInfoManager, hitObject keeps whatever it last
-                    // held.
                     hitObject = hit.transform.GetComponent<ResourceInfoManager>().gameObject;
                 }
                 catch { }//do nothing

@@ -38,9 +38,8 @@ public class UIBehaviour : MonoBehaviour
 		{
             if (!Paused)
             {
-                // The B, H and Tab toggles share the single InUI flag, so pressing a different key
-                // while one menu is open runs the close branch for that key's panel and leaves the
-                // first panel visible while the cursor relocks.
+                // The B, H and Tab toggles share the single InUI flag, so while one menu is open
+                // any of the three keys closes it.
                 if (Input.GetKeyDown(KeyCode.B))
                 {
                     if (!InUI)
@@ -52,6 +51,8 @@ public class UIBehaviour : MonoBehaviour
                     else
                     {
                         BuildUI.SetActive(false);
+                        HelpUI.SetActive(false);
+                        ShopUI.SetActive(false);
                         Cursor.visible = false;
                         Cursor.lockState = CursorLockMode.Locked;
                     }
@@ -86,6 +87,8 @@ public class UIBehaviour : MonoBehaviour
                     else
                     {
                         HelpUI.SetActive(false);
+                        BuildUI.SetActive(false);
+                        ShopUI.SetActive(false);
                         Cursor.visible = false;
                         Cursor.lockState = CursorLockMode.Locked;
                     }
@@ -106,6 +109,8 @@ public class UIBehaviour : MonoBehaviour
                     else
                     {
                         ShopUI.SetActive(false);
+                        BuildUI.SetActive(false);
+                        HelpUI.SetActive(false);
                         Cursor.visible = false;
                         Cursor.lockState = CursorLockMode.Locked;
                     }
