@@ -38,11 +38,11 @@ namespace UnityEngine
             copy.transform.localRotation = original.transform.localRotation;
             foreach (var component in original.components.Where(c => !(c is Transform)))
             {
-                var field = (Component)clone.Invoke(component, null);
-                field.gameObject = copy;
-                if (field is MonoBehaviour script)
+                var copied = (Component)clone.Invoke(component, null);
+                copied.gameObject = copy;
+                if (copied is MonoBehaviour script)
                     script.started = false;
-                copy.components.Add(field);
+                copy.components.Add(copied);
             }
             foreach (var child in original.transform.children.ToList())
                 Copy(child.gameObject, copy.transform);
