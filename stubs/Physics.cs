@@ -43,9 +43,10 @@ namespace UnityEngine
         static List<Collider> Live() => Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>().ToList();
 
         /// <summary>How far apart two boxes lie along the axis where they are farthest apart; below 0 they overlap.</summary>
-        static float Gap(Collider a, Collider b)
+        static float Gap(Collider a, Collider b) => Gap(a.min, a.max, b.min, b.max);
+
+        static float Gap(Vector3 aMin, Vector3 aMax, Vector3 bMin, Vector3 bMax)
         {
-            Vector3 aMin = a.min, aMax = a.max, bMin = b.min, bMax = b.max;
             float gap = float.MinValue;
             for (int axis = 0; axis < 3; axis++)
                 gap = Math.Max(gap, Math.Max(aMin[axis] - bMax[axis], bMin[axis] - aMax[axis]));
@@ -104,12 +105,14 @@ namespace UnityEngine
                     }
             }
 
+            // Each box's world bounds once a step, not once for every pair it is tested in.
+            var bounds = colliders.Select(c => (min: c.min, max: c.max)).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (a.gameObject != b.gameObject && !(a.isTrigger && b.isTrigger) && Gap(a, b) <= 0.01f)
+                    if (a.gameObject != b.gameObject && !(a.isTrigger && b.isTrigger) && Gap(bounds[i].min, bounds[i].max, bounds[j].min, bounds[j].max) <= 0.01f)
                         now.Add((a, b));
                 }
             foreach (var (a, b) in now)
