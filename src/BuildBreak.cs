@@ -122,9 +122,12 @@ public class BuildBreak : MonoBehaviour
                     try
                     {
                         //try destroy the gameobject
-                        Destroy(SelectorDetection.selectedGameObject);
-                        PlayBreakSFX();
-                        Stats.totalDestroyedBuildings++;
+                        if(SelectorDetection.selectedGameObject != null)
+                        {
+                            Destroy(SelectorDetection.selectedGameObject);
+                            PlayBreakSFX();
+                            Stats.totalDestroyedBuildings++;
+                        }
                     }
                     catch
                     {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -6,11 +7,14 @@ using UnityEngine;
 public class HologramDetection : MonoBehaviour
 {
     BuildBreak BuildBreak;
+    // The buildings and belts the hologram overlaps now.
+    List<Collider> overlapping;
 
     void Start()
     {
         BuildBreak = FindAnyObjectByType<BuildBreak>();
 
+        overlapping = new List<Collider>();
         BuildBreak.canBuild = true;
     }
 
@@ -18,6 +22,7 @@ public class HologramDetection : MonoBehaviour
     {
         if(collision.gameObject.tag == "Buildings" || collision.gameObject.tag == "OperatesAsBelt")
         {
+            overlapping.Add(collision);
             BuildBreak.canBuild = false;
         }
     }
@@ -26,7 +31,10 @@ public class HologramDetection : MonoBehaviour
     {
         if(other.gameObject.tag == "Buildings" || other.gameObject.tag == "OperatesAsBelt")
         {
-            BuildBreak.canBuild = true;
+            // A destroyed building sends no exit, so it is dropped here.
+            overlapping.Remove(other);
+            overlapping.RemoveAll(c => c == null);
+            BuildBreak.canBuild = overlapping.Count == 0;
         }
     }
 }

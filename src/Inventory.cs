@@ -72,7 +72,7 @@ public class Inventory : MonoBehaviour
         WheelPosition += Input.GetAxis("Mouse ScrollWheel") * -10;
 
         //Loop from beginning of inventory
-        if(WheelPosition == -1)
+        if(WheelPosition < 0)
             WheelPosition = MaxInventorySlots;
 
         //Loop to start of inventory

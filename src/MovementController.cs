@@ -21,6 +21,8 @@ public class MovementController : MonoBehaviour
     float xRotation;
     float yRotation;
     public float trueSpeed = 5f;
+    // A jump pressed in a rendered frame, applied at the next physics step.
+    bool jumpPressed;
 
     void Start()
     {
@@ -49,6 +51,9 @@ public class MovementController : MonoBehaviour
 
             //Rotate player and orientation
             Camera.main.transform.rotation = Quaternion.Euler(xRotation, yRotation, 0);
+
+            if(Input.GetKeyDown(KeyCode.Space))
+                jumpPressed = true;
         }
     }
 
@@ -69,8 +74,11 @@ public class MovementController : MonoBehaviour
                 rb.drag = 4;
 
             //Movement Implementation
-            if(Input.GetKeyDown(KeyCode.Space))
+            if(jumpPressed)
+            {
                 rb.AddForce(transform.up * jumpHeight, ForceMode.Impulse);
+                jumpPressed = false;
+            }
 
             if(Input.GetKey(KeyCode.LeftShift))
                 trueSpeed = sprintSpeed;

@@ -21,4 +21,13 @@ public class SelectorDetection : MonoBehaviour
             Debug.Log("FAILED");
         }
     }
+
+    /// <summary>
+    /// Clears the building once the selector leaves it.
+    /// </summary>
+    void OnTriggerExit(Collider other)
+    {
+        if(other.transform.parent != null && other.transform.parent.gameObject == selectedGameObject)
+            selectedGameObject = null;
+    }
 }

@@ -29,6 +29,9 @@ public class BuildingTests : Play
         // A resource that falls through the hologram and is carried out of it leaves the belt still under it.
         Run("key F", "wait 2", "click");
         Assert.Single(Named("Belt"));
+        // Aiming straight from one building onto the next keeps placing refused.
+        Run(RaiseToSecondCell, "click", "axis Mouse_Y -1 4", RaiseToSecondCell, "click");
+        Assert.Equal(2, Named("Belt").Length);
     }
 
     [Fact]
@@ -38,6 +41,9 @@ public class BuildingTests : Play
         Build("Belt");
         Run("key B", "key B", "key V");
         Assert.Equal("(0.00, 2.00, 1.00)", Named("Selector").Single().transform.position.ToString());
+        // A click once the selector has left the building destroys nothing.
+        Run(RaiseToSecondCell, "click", "axis Mouse_Y -1 4");
+        Assert.Single(Named("Belt"));
         var output = Run("click");
         Assert.Empty(Named("Belt"));
         Assert.Contains("[sound] Break", output);

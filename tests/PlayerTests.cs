@@ -17,7 +17,8 @@ public class PlayerTests : Play
         Run("key LeftShift 25");
         Assert.Equal(player.sprintSpeed, player.trueSpeed);
         Assert.Equal(4, player.GetComponent<Rigidbody>().drag);
-        Run("key Space");
+        // The jump is applied at the physics step after the press.
+        Run("key Space", "wait 0.02");
         Assert.True(player.GetComponent<Rigidbody>().velocity.y > 0);
         Run("wait 2", "key Escape", "axis Horizontal 1 25", "axis Mouse_X 1 5");
         Assert.InRange(player.transform.position.z, -0.01f, 0.01f);
