@@ -29,12 +29,9 @@ public class HologramDetection : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if(other.gameObject.tag == "Buildings" || other.gameObject.tag == "OperatesAsBelt")
-        {
-            // A destroyed building sends no exit, so it is dropped here.
-            overlapping.Remove(other);
-            overlapping.RemoveAll(c => c == null);
-            BuildBreak.canBuild = overlapping.Count == 0;
-        }
+        // A destroyed building sends no exit, so it is dropped here.
+        overlapping.Remove(other);
+        overlapping.RemoveAll(c => c == null);
+        BuildBreak.canBuild = overlapping.Count == 0;
     }
 }
