@@ -37,7 +37,7 @@ public class Statistics : MonoBehaviour
         // Needs an object named "Timer" carrying a TextMeshProUGUI in the scene; otherwise Start
         // throws and the timer never updates.
         FormatedElapsedTime_Text = GameObject.Find("Timer").GetComponent<TMPro.TextMeshProUGUI>();
-        UIBehaviour = (UIBehaviour)FindAnyObjectByType(typeof(UIBehaviour));
+        UIBehaviour = FindAnyObjectByType<UIBehaviour>();
 
     }
 

@@ -29,7 +29,7 @@ public class Upgrades : MonoBehaviour
         WorldResourceSpawner = FindObjectOfType<WorldResourceSpawner>();
         Inventory = FindObjectOfType<Inventory>();
         ScannerMax = FindObjectOfType<ScannerMax>();
-        Stats = (Statistics)FindAnyObjectByType(typeof(Statistics));
+        Stats = FindAnyObjectByType<Statistics>();
 
         Price[0].GetComponent<TMPro.TextMeshProUGUI>().text = System.Convert.ToString(upgrade1Price);
         UpgradedValues[0].GetComponent<TMPro.TextMeshProUGUI>().text = System.Convert.ToString(WorldResourceSpawner.spawnTime);
