@@ -1,7 +1,4 @@
-using System.Numerics;
 using UnityEngine;
-using Quaternion = UnityEngine.Quaternion;
-using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Handles placing buildings through a hologram preview and removing them through a selector in
