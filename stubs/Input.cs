@@ -33,7 +33,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => (Camera)Object.FindAnyObjectByType(typeof(Camera));
+        public static Camera main => Object.FindAnyObjectByType<Camera>();
 
         /// <summary>From the camera along its forward: the scripts only ask for the centre.</summary>
         public Ray ViewportPointToRay(Vector3 position) => new Ray(transform.position, transform.forward);
