@@ -80,7 +80,7 @@ public static class Commands
         }
         catch (TargetInvocationException e)
         {
-            Console.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+            Engine.Report(e.InnerException);
         }
     }
 

@@ -99,6 +99,6 @@ namespace UnityEngine
         }
 
         // As in the engine, an exception from a script is printed and the frame goes on.
-        static void Report(Exception e) => Console.WriteLine(e.GetType().Name + ": " + e.Message);
+        public static void Report(Exception e) => Console.WriteLine(e.GetType().Name + ": " + e.Message);
     }
 }
